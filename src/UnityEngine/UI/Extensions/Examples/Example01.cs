@@ -1,0 +1,25 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace UnityEngine.UI.Extensions.Examples
+{
+    public class Example01CellDto
+    {
+        public string Message;
+    }
+
+    public class Example01Scene : MonoBehaviour
+    {
+        [SerializeField] Example01ScrollView scrollView = default;
+
+        void Start()
+        {
+            // Twenty cells, "Cell 0" to "Cell 19", built once at start.
+            var items = Enumerable.Range(0, 20)
+                .Select(i => new Example01CellDto { Message = "Cell " + i })
+                .ToList();
+            scrollView.UpdateData(items);
+        }
+    }
+}

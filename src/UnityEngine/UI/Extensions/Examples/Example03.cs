@@ -1,0 +1,24 @@
+using System.Linq;
+using UnityEngine;
+
+namespace UnityEngine.UI.Extensions.Examples
+{
+    public class Example03CellDto
+    {
+        public string Message;
+    }
+
+    public class Example03Scene : MonoBehaviour
+    {
+        [SerializeField] Example03ScrollView scrollView = default;
+
+        void Start()
+        {
+            // Twenty cells, "Cell 0" to "Cell 19", built once at start.
+            var items = Enumerable.Range(0, 20)
+                .Select(i => new Example03CellDto { Message = "Cell " + i })
+                .ToList();
+            scrollView.UpdateData(items);
+        }
+    }
+}

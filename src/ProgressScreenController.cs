@@ -421,7 +421,7 @@ public class ProgressScreenController : MonoBehaviour
         if (currentLevelNumber == currentLevelID)
         {
             ScreenController.instance.PlaySound(1);
-            ScreenController.instance.GamePlayScreen.GetComponent<SolutionLettersController>().SetRiddleParameters(currentLevelNumber);
+            GamePlayMainScript.riddleIndex = currentLevelNumber;
 
             GamePlayScreen.SetActive(true);
             this.gameObject.SetActive(false);
@@ -429,7 +429,7 @@ public class ProgressScreenController : MonoBehaviour
         else if (currentLevelNumber < currentLevelID) // user can play already finished levels
         {
             ScreenController.instance.PlaySound(1);
-            ScreenController.instance.GamePlayScreen.GetComponent<SolutionLettersController>().SetRiddleParameters(currentLevelNumber);
+            GamePlayMainScript.riddleIndex = currentLevelNumber;
 
             GamePlayScreen.SetActive(true);
             this.gameObject.SetActive(false);

@@ -148,6 +148,8 @@ public class GamePlayMainScript : MonoBehaviour
     public Transform diamondHolder;
     public Transform arrow;
 
+    public GameObject nextRiddleGameScreen;
+
     void OnEnable()
     {
         PlaceHeaderButtons();
@@ -806,10 +808,17 @@ public class GamePlayMainScript : MonoBehaviour
 
                         riddleTitle.text = tempString;
         
-                        // riddleIndex moves forward before SetUpGame runs, so it must not go past
-                        // the last XML node.
-                        riddleIndex++;
-                        SetUpGame();
+                        // After the last riddle the next game's promotion is shown instead.
+                        if (riddleIndex + 1 < AlwaysActiveScript.xmlHolder.ChildNodes.Count)
+                        {
+                            riddleIndex++;
+                            SetUpGame();
+                        }
+                        else
+                        {
+                            nextRiddleGameScreen.SetActive(true);
+                            gamePlayScreen.gameObject.SetActive(false);
+                        }
 
                         if (!Application.isEditor)
                         {
@@ -1364,11 +1373,15 @@ public class GamePlayMainScript : MonoBehaviour
 
     void SetNotificationText()
     {
+        // After the last riddle there is no next answer to tell.
+        if (PlayerPrefs.GetInt("CL" + PlayerPrefs.GetString("language", "Engleski"), 0) >= AlwaysActiveScript.xmlHolder.ChildNodes.Count)
+        {
+            return;
+        }
         Debug.Log("STAO SAM NA: " + PlayerPrefs.GetInt("CL" + PlayerPrefs.GetString("language", "Engleski"), 0));
         Debug.Log("ODGOVOR JE: " + AlwaysActiveScript.xmlHolder.ChildNodes[PlayerPrefs.GetInt("CL" + PlayerPrefs.GetString("language", "Engleski"), 0)].ChildNodes[1].InnerText);
 
-        // Uses the stored progress as an index into xmlHolder. After the last riddle is solved,
-        // this index is one past the final node.
+        // Uses the stored progress as an index into xmlHolder: the next unsolved riddle.
         string korejterCuelGod = AlwaysActiveScript.xmlHolder.ChildNodes[PlayerPrefs.GetInt("CL" + PlayerPrefs.GetString("language", "Engleski"), 0)].ChildNodes[1].InnerText;
 
         string finalText;

@@ -70,7 +70,7 @@ public class ShopScript : MonoBehaviour
         {
             // An inactive child is written back as done ('1'). That makes the flag permanent, so
             // the button never shows again, even after it is re-enabled in the scene.
-            if (buttonsHolder.GetChild(i).gameObject.activeInHierarchy)
+            if (buttonsHolder.GetChild(i).gameObject.activeSelf)
             {
                 if (offers[i] == '0')
                 {

@@ -94,3 +94,27 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : UIBehaviour { }
     public class ContentSizeFitter : UIBehaviour { }
 }
+
+namespace UnityEngine.EventSystems
+{
+    using System.Collections.Generic;
+    using UnityEngine.Events;
+
+    public enum EventTriggerType { BeginDrag = 13, EndDrag = 15 }
+
+    /// <summary>Runs the callbacks wired for a pointer event, as the inspector's EventTrigger does.</summary>
+    public class EventTrigger : MonoBehaviour
+    {
+        public class TriggerEvent : UnityEvent<BaseEventData> { }
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+        public List<Entry> triggers = new List<Entry>();
+
+        void Fire(EventTriggerType id, BaseEventData data) { foreach (Entry e in triggers) if (e.eventID == id) e.callback.Invoke(data); }
+        public void OnBeginDrag(PointerEventData eventData) => Fire(EventTriggerType.BeginDrag, eventData);
+        public void OnEndDrag(PointerEventData eventData) => Fire(EventTriggerType.EndDrag, eventData);
+    }
+}

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using static Kit;
 
-static partial class Scenes
+public static partial class Scenes
 {
     /// <summary>RiddleMainScene: the canvas front-end, with GamePlayMainScript on its gameplay screen.</summary>
     static void BuildMain()

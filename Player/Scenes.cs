@@ -11,7 +11,7 @@ using static Kit;
 /// The scenes the host builds in code, as the Unity editor would have saved them: the objects,
 /// children, references and inspector listeners that the scripts use. Art is blank.
 /// </summary>
-static partial class Scenes
+public static partial class Scenes
 {
     public const string Loading = "RiddleLoadingScene", Main = "RiddleMainScene", World = "RiddleWorldScene", Examples = "ExamplesScene";
 

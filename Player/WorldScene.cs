@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Kit;
 
-static partial class Scenes
+public static partial class Scenes
 {
     /// <summary>RiddleWorldScene: the world-space front-end (text meshes, sprites, colliders and raycasts).</summary>
     static void BuildWorld()

@@ -19,6 +19,13 @@ public static class Host
 
     public static void Start(string scene, string dataPath)
     {
+        Reset(dataPath);
+        Load(scene);
+    }
+
+    /// <summary>A fresh device: no objects, the saved data in dataPath, online, nobody signed in, no ad.</summary>
+    public static void Reset(string dataPath)
+    {
         Engine.Reset(dataPath);
         Application.OpenedUrls.Clear();
         Application.QuitCalled = false;
@@ -28,6 +35,10 @@ public static class Host
         AdLoader.Fill = null;
         PlayGamesPlatform.SignedInAccount = null;
         Screen.SetResolution(1080, 1920, true);
+    }
+
+    public static void Load(string scene)
+    {
         Scenes.Register();
         Engine.LoadSceneNow(scene);
         Engine.Frame(FrameTime);

@@ -28,9 +28,9 @@ public abstract class GameTest : IDisposable
     {
         foreach ((FieldInfo field, object value) in statics) field.SetValue(null, value);
         Engine.Print = null;
-        Engine.Reset(data);
+        Host.Reset(data);
         before?.Invoke();
-        Host.Start(scene, data);
+        Host.Load(scene);
     }
 
     public void Dispose()
@@ -45,5 +45,17 @@ public abstract class GameTest : IDisposable
     protected static string TextOf(string name) => Get<Text>(name)?.text ?? Get<TextMesh>(name).text;
     protected static bool Logged(string text) => Engine.Output.Any(l => l.Contains(text));
     protected static int Count(string text) => Engine.Output.Count(l => l.Contains(text));
+    /// <summary>Taps, in order, a keyboard key holding each letter of the word.</summary>
+    protected static void Type(string word)
+    {
+        foreach (char letter in word)
+            Host.Tap(Engine.ActiveObjects().First(g => g.name.StartsWith("Key") && g.transform.childCount == 6 &&
+                g.transform.GetChild(4).GetComponent<TextMesh>().text == letter.ToString()).name);
+    }
+
+    /// <summary>The letters shown in the answer slots, '_' for an empty one.</summary>
+    protected static string Slots() => string.Concat(Find("Letters").transform.Cast<Transform>()
+        .Select(t => t.GetChild(2).GetComponent<TextMesh>().text is string l && l != "" ? l : "_"));
+
     protected static void Run(params string[] commands) { foreach (string c in commands) Host.Execute(c); }
 }

@@ -1,0 +1,105 @@
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+/// <summary>World-space main menu (MainScreenScript) and back key (AlwaysActiveScript).</summary>
+public class WorldMenuTests : GameTest
+{
+    [Fact]
+    public void MenuButtonsOpenTheirScreensAndCallTheServices()
+    {
+        Start(Scenes.World, () => PlayGamesPlatform.SignedInAccount = "a");
+        Run("tap PlayButton");
+        Assert.True(Shown("ProgressScreen"));
+        Assert.False(Shown("MainScreen"));
+        Assert.True(AlwaysActiveScript.showedScreenOrDialog[1]);
+        Run("key Escape", "tap SettingsButton");
+        Assert.True(Shown("SettingsScreen"));
+        Run("key Escape", "tap ShopButton");
+        Assert.True(Shown("ShopScreen"));
+        Run("tap ShopBack");
+        Assert.True(Shown("MainScreen"));
+        Run("tap AchievementsButton", "tap LeaderboardsButton", "tap MoreGamesButton");
+        Assert.True(Logged("Play Games achievements"));
+        Assert.True(Logged("Play Games leaderboard LEADERBOARD_ID_PLACEHOLDER"));
+        Assert.Contains("MoreGames()", AndroidJavaObject.Calls);
+    }
+
+    [Fact]
+    public void MusicIsStoppedAtStartWhenOff()
+    {
+        Start(Scenes.World, () => PlayerPrefs.SetString("music", "false"));
+        Assert.False(Get<AudioSource>("Music").isPlaying);
+    }
+
+    [Theory]
+    [InlineData(2, false, 3)]
+    [InlineData(3, true, 4)]
+    [InlineData(4, false, 4)]
+    public void RateDialogShowsOnTheFourthStartOnly(int starts, bool shown, int after)
+    {
+        Start(Scenes.World, () => PlayerPrefs.SetInt("NOS", starts));
+        Assert.Equal(shown, Shown("RateDialog"));
+        Assert.Equal(after, PlayerPrefs.GetInt("NOS"));
+    }
+
+    [Fact]
+    public void BannerDividerFollowsTheAndroidSide()
+    {
+        Start(Scenes.World);
+        Run("send MainScreen BananerChecked true");
+        Assert.Equal(0, Find("BannerDivider").transform.localScale.y);
+        Assert.Contains("getCoordiantes()", AndroidJavaObject.Calls);
+        Run("send MainScreen CoordinatesFromAndro 192");
+        Assert.Equal(-4f, Find("BannerDivider").transform.localPosition.y, 3);
+        Run("send MainScreen BananerChecked false");
+        Assert.False(Shown("BannerDivider"));
+    }
+
+    [Fact]
+    public void BackKeyGoesWhereEachFlagSays()
+    {
+        Start(Scenes.World);
+        Run("key Escape");
+        Assert.True(Shown("ExitDialog"));
+        Run("key Escape");
+        Assert.False(Shown("ExitDialog"));
+        Run("tap PlayButton", "tap 1(Clone)");
+        TextMesh title = Get<TextMesh>("RiddleTitle");
+        Run("tap Tutorial1Button");
+        PlayerPrefs.SetInt("TUTA", 1);
+        AlwaysActiveScript.showedScreenOrDialog[2] = true;
+        Run("key Escape");
+        Assert.True(Shown("ProgressScreen"));
+        Assert.Equal("Riddle", title.text);
+        Run("key Escape");
+        Assert.True(Shown("MainScreen"));
+        Run("tap SettingsButton", "tap LanguageButton");
+        Assert.True(Shown("LanguageScreen"));
+        Run("key Escape");
+        Assert.False(Shown("LanguageScreen"));
+        Run("tap ResetButton", "key Escape");
+        Assert.False(Shown("AreYouSureDialog"));
+        Run("tap SettingsShopButton", "key Escape");
+        Assert.True(Shown("SettingsScreen"));
+        Run("key Escape");
+        Assert.True(Shown("MainScreen"));
+        Assert.Contains("PrikaziBaner()", AndroidJavaObject.Calls);
+    }
+
+    [Fact]
+    public void TextLayerSetsSortingLayerAndOrder()
+    {
+        Start(Scenes.World);
+        GameObject text = new GameObject("LayeredText");
+        text.AddComponent<TextMesh>();
+        TextLayer1 layer = text.AddComponent<TextLayer1>();
+        layer.NazivLayera = "UI";
+        layer.sortingOrder = 4;
+        Run("wait 0.1");
+        Renderer renderer = text.GetComponent<Renderer>();
+        Assert.Equal(("UI", 5), (renderer.sortingLayerName, renderer.sortingOrder));
+        layer.RefreshText();
+        Assert.Equal(4, renderer.sortingOrder);
+    }
+}

@@ -250,6 +250,7 @@ public class ShopController : MonoBehaviour
         {
             if (CommunicationController.instance.hasFacebook)
             {
+                SetOfferStatus("ShareOnFacebook");
                 CommunicationController.instance.ShareAppOnFacebook(localization.GetText2(70));
                 StartCoroutine(AddRweard(80, ShareOnFacebookButton));
             }

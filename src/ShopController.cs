@@ -111,12 +111,16 @@ public class ShopController : MonoBehaviour
     {
         ScreenController.instance.PlaySound(2);
 
+        // As in ShopScript, the flag followed is cleared, so the gameplay's own shop button (which
+        // sets only its flag) is not sent back to an earlier origin.
         if (ScreenController.instance.gotoSettings)
         {
+            ScreenController.instance.gotoSettings = false;
             ScreenController.instance.ShowSettingsScreen();
         }
         else if (ScreenController.instance.gotoProgressScreen)
         {
+            ScreenController.instance.gotoProgressScreen = false;
             ScreenController.instance.ShowProgressScreen();
         }
         else if (ScreenController.instance.gotoGamePlayScreen)

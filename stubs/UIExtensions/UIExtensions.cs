@@ -35,6 +35,7 @@ namespace UnityEngine.UI.Extensions
             while (cells.Count < cellData.Count)
             {
                 GameObject cell = Instantiate(cellBase);
+                cell.name = cellBase.name + cells.Count;
                 cell.transform.SetParent(cellContainer, false);
                 cells.Add(cell.GetComponent<FancyScrollViewCell<TData, TContext>>());
                 cells.Last().SetContext(context);

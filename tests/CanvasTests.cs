@@ -97,6 +97,15 @@ public class CanvasTests : GameTest
     }
 
     [Fact]
+    public void BannerWithoutFillRetriesEveryThreeSeconds()
+    {
+        Open();
+        Run("click MainPlay", "wait 6");
+        Assert.Equal(3, Count("BANNER -> HandleOnAdFailedToLoad: No fill"));
+        Assert.False(Shown("Banner"));
+    }
+
+    [Fact]
     public void SettingsTogglesSaveThroughPlayerPrefsXAndShowTheSameNextVisit()
     {
         Open();

@@ -37,6 +37,8 @@ public class GamePlayTests : GameTest
         Assert.Contains(AndroidJavaObject.Calls, c => c.StartsWith("SetNotificationTextAndroid(Hey there! The correct answer to the question 2 is CLOCK"));
         Run("wait 0.1");
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(data, "SolvedRiddles", "riddle.png")));
+        Assert.Equal(System.IO.Path.Combine(data, "SolvedRiddles", "riddle.png"), CommunicationController.instance.savedImagePath.Replace("/", System.IO.Path.DirectorySeparatorChar.ToString()));
+        Assert.False(Shown("SaveTexture"));
     }
 
     [Fact]

@@ -88,6 +88,23 @@ public class WorldMenuTests : GameTest
     }
 
     [Fact]
+    public void BackKeyLeavesTheShopAndItsDialogForTheirOrigin()
+    {
+        Start(Scenes.World, () => PlayerPrefs.SetInt("TUTA", 1));
+        Run("tap ShopButton", "send ShopScreen ShopReward none");
+        Assert.True(AlwaysActiveScript.showedScreenOrDialog[9]);
+        Run("key Escape");
+        Assert.False(Shown("MoreDiamondsDialog"));
+        Assert.True(Shown("ShopScreen"));
+        Run("key Escape");
+        Assert.True(Shown("MainScreen"));
+        Run("tap PlayButton", "tap ProgressShopFromHeader", "key Escape");
+        Assert.True(Shown("ProgressScreen"));
+        Run("tap 1(Clone)", "tap GameShop", "key Escape");
+        Assert.True(Shown("GamePlayScreen"));
+    }
+
+    [Fact]
     public void TextLayerSetsSortingLayerAndOrder()
     {
         Start(Scenes.World);

@@ -66,7 +66,6 @@ public class CommunicationController : MonoBehaviour
         NativeAdFullScreenController nativeAd = FindObjectOfType<NativeAdFullScreenController>();
         if (nativeAdLoaded && nativeAd != null)
         {
-            LogOnFlurryAndFirebase("nt_interstitial_" + from);
             nativeAd.ActivateNativeAd(true);
         }
         else

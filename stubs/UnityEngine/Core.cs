@@ -76,9 +76,6 @@ namespace UnityEngine
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() =>
-            GetComponents<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
@@ -123,7 +120,6 @@ namespace UnityEngine
         public string tag { get => owner.tag; set => owner.tag = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
     }
 
@@ -151,7 +147,6 @@ namespace UnityEngine
             get => parentTransform == null ? localPosition : parentTransform.position + Vector3.Scale(parentTransform.lossyScale, localPosition);
             set => localPosition = parentTransform == null ? value : Divide(value - parentTransform.position, parentTransform.lossyScale);
         }
-        public Quaternion rotation => localRotation;
 
         static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
@@ -207,10 +202,8 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
     public class YieldInstruction { }

@@ -239,14 +239,12 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time) => invokes.Add((owner, method, Time.time + time));
         internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == (object)owner && i.method == method);
 
         /// <summary>Runs one frame of dt seconds: Start, Update, invokes, coroutines, end of frame, destroys, scene load.</summary>
         public static void Frame(float dt)
         {
             frame++;
             realtime += dt;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
 

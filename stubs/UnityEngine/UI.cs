@@ -14,9 +14,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
-        public int ListenerCount => listeners.Count;
         public void Invoke() { foreach (UnityAction l in listeners.ToArray()) Engine.Guard(() => l()); }
     }
 
@@ -72,7 +70,6 @@ namespace UnityEngine.UI
     {
         public enum Transition { None, ColorTint, SpriteSwap, Animation }
         public Transition transition = Transition.ColorTint;
-        public bool interactable = true;
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -81,14 +78,13 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (enabled && interactable && gameObject.activeInHierarchy) onClick.Invoke();
+            if (enabled && gameObject.activeInHierarchy) onClick.Invoke();
         }
     }
 
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-        public bool horizontal = true, vertical;
     }
 
     public class HorizontalLayoutGroup : UIBehaviour { }

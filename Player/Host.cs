@@ -133,6 +133,8 @@ public static class Host
     {
         text.Append(new string(' ', depth * 2)).Append(go.name);
         string label = go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text;
+        Sprite sprite = go.GetComponent<Image>()?.sprite ?? go.GetComponent<SpriteRenderer>()?.sprite;
+        if (sprite != null) text.Append(" [").Append(sprite.name).Append(']');
         if (!string.IsNullOrEmpty(label)) text.Append(" \"").Append(label.Replace("\n", "\\n")).Append('"');
         text.AppendLine();
         foreach (Transform child in go.transform)

@@ -14,6 +14,7 @@ static class Program
         string scene = args.Length > 0 ? args[0] : Scenes.Loading;
         string data = Environment.GetEnvironmentVariable("RIDDLE_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "PlayerData");
         Host.Start(scene, data);
+        Host.Wait(0.1f); // a device gives no touch before its first frames have run
         string line;
         while ((line = Console.ReadLine()) != null)
         {

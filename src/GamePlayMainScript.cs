@@ -816,6 +816,7 @@ public class GamePlayMainScript : MonoBehaviour
                         }
                         else
                         {
+                            AlwaysActiveScript.showedScreenOrDialog[2] = false;
                             nextRiddleGameScreen.SetActive(true);
                             gamePlayScreen.gameObject.SetActive(false);
                         }
@@ -1006,7 +1007,7 @@ public class GamePlayMainScript : MonoBehaviour
                         }
                         int temp = PlayerPrefs.GetInt("CG", CommunicationController.instance.startBalance);
 
-                        if (temp < 150)
+                        if (temp < 150 && !otvorioHint)
                         {
                             notEnoughDiamonds.gameObject.SetActive(true);
                             keyboard.gameObject.SetActive(false);

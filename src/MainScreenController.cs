@@ -14,6 +14,10 @@ public class MainScreenController : MonoBehaviour {
 
 	void Start () 
 	{
+		if (!ScreenController.instance.musicStatus)
+		{
+			ScreenController.instance.soundsController.ZustaviZvuk(0);
+		}
 		ShopButton.onClick.AddListener(ShowShopScreen);
 		SettingsButton.onClick.AddListener(ShowSettingsScreen);
 		MoreAppsButton.onClick.AddListener(OpenMoreApps);

@@ -48,6 +48,8 @@ public class MainScreenScript : MonoBehaviour {
 		if(noOfStarts==3)
 		{
 			rateDialog.gameObject.SetActive(true);
+			AlwaysActiveScript.showedScreenOrDialog[0]=false;
+			AlwaysActiveScript.showedScreenOrDialog[7]=true;
 			noOfStarts++;
 			PlayerPrefs.SetInt("NOS",noOfStarts);
 		}

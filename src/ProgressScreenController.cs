@@ -176,7 +176,7 @@ public class ProgressScreenController : MonoBehaviour
 
     private void SetFinishedLevels()
     {
-        for (int i = 0; i < this.numberOfLevelHolders - 1; i++)
+        for (int i = 0; i < this.numberOfLevelHolders; i++)
         {
             for (int j = 0; j < this.LevelHolder.transform.GetChild(i).childCount; j++)
             {
@@ -222,7 +222,7 @@ public class ProgressScreenController : MonoBehaviour
     {
         if (this.LevelHolder.transform.childCount > 0)
         {
-            for (int i = 0; i < this.numberOfLevelHolders - 1; i++)
+            for (int i = 0; i < this.numberOfLevelHolders; i++)
             {
                 for (int j = 0; j < this.LevelHolder.transform.GetChild(i).childCount; j++)
                 {

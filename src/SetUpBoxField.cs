@@ -124,6 +124,9 @@ public class SetUpBoxField : MonoBehaviour {
 
     void Update()
     {
+        if (!ProgressScreen.activeSelf && !GamePlayScreen.activeSelf)
+            FixNativeAdWhenLoaderOrNativeFullscreenIshown(false);
+
         if (unifiedNativeAdLoaded)
         {
             // Cleared first, so one loaded ad fills the UI only once.

@@ -89,6 +89,12 @@ public class CanvasTests : GameTest
         Assert.Contains("NativeBannerShownUnity(true)", AndroidJavaObject.Calls);
         Run("wait 0.1");
         Assert.Equal(160, Get<BoxCollider>("BannerCallToAction").size.x);
+        Run("click ProgressBack");
+        Assert.False(Shown("Banner"));
+        Run("click MainPlay", "click level0", "tap GameShop", "wait 0.1");
+        Assert.False(Shown("Banner"));
+        Run("click ShopBack", "tap GameBack");
+        Assert.True(Shown("Banner"));
         Run("tap BannerHeadline", "wait 1.1");
         Assert.False(Shown("Banner"));
         Assert.Contains("FlurryAndroid(nt_banner_cl)", AndroidJavaObject.Calls);
@@ -144,18 +150,21 @@ public class CanvasTests : GameTest
     }
 
     [Fact]
-    public void ResetDialogClearsProgressOnYesOnly()
+    public void LastPageFollowsASolveAndResetDialogClearsProgressOnYesOnly()
     {
-        Open(() => PlayerPrefs.SetInt("CLEngleski", 4));
-        Run("click MainPlay", "click ProgressBack", "click MainSettings", "click SettingsReset");
+        Open(() => { PlayerPrefs.SetInt("CLEngleski", 24); PlayerPrefs.SetInt("CG", 600); });
+        Run("click MainPlay", "click level24", "tap SolveButton", "wait 0.6", "tap GameBack");
+        string page = Host.Show("LevelContainer1");
+        Assert.True(page.Contains("level24 [FinishedLevel]") && page.Contains("level25 [CurrentLevel]"), page);
+        Run("click ProgressBack", "click MainSettings", "click SettingsReset");
         Assert.True(Shown("ResetDialog"));
         Run("click ResetNo");
         Assert.False(Shown("ResetDialog"));
-        Assert.Equal(4, PlayerPrefs.GetInt("CLEngleski"));
+        Assert.Equal(25, PlayerPrefs.GetInt("CLEngleski"));
         Run("click SettingsReset", "click ResetYes");
         Assert.Equal(0, PlayerPrefs.GetInt("CLEngleski"));
         Run("click SettingsBack", "click MainPlay");
-        Assert.Equal(("CurrentLevel", "LockedLevel"), (SpriteOf("level0"), SpriteOf("level1")));
+        Assert.Equal(("CurrentLevel", "LockedLevel", "LockedLevel", "LockedLevel"), (SpriteOf("level0"), SpriteOf("level1"), SpriteOf("level24"), SpriteOf("level25")));
     }
 
     [Fact]

@@ -79,14 +79,15 @@ public class GamePlayTests : GameTest
     [Fact]
     public void HintCostsOncePerRiddleAndShowsTheHint()
     {
-        Play(1, diamonds: 400);
+        Play(1, diamonds: 200);
         Run("tap HintButton", "wait 0.6");
         Assert.True(Shown("HintDialog"));
         Assert.Equal("It makes music.", TextOf("HintText"));
-        Assert.Equal(250, PlayerPrefs.GetInt("CG"));
+        Assert.Equal(50, PlayerPrefs.GetInt("CG"));
         Run("tap HintBack", "tap HintButton");
         Assert.True(Shown("HintDialog"));
-        Assert.Equal(250, PlayerPrefs.GetInt("CG"));
+        Assert.False(Shown("NoDiamondsHint"));
+        Assert.Equal(50, PlayerPrefs.GetInt("CG"));
     }
 
     [Fact]
@@ -174,9 +175,13 @@ public class GamePlayTests : GameTest
         Assert.True(Shown("NextGameScreen"));
         Assert.False(Shown("GamePlayScreen"));
         Assert.Equal("Try our next riddle game, Riddles and Answers 2!", TextOf("NextGamePromo"));
+        Run("key Escape");
+        Assert.False(Shown("ProgressScreen"));
         Run("click NextGameBack");
         Assert.True(Shown("ProgressScreen"));
         Assert.False(Shown("NextGameScreen"));
+        Run("key Escape");
+        Assert.True(Shown("MainScreen"));
     }
 
     [Fact]

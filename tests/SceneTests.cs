@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -22,6 +25,18 @@ public class SceneTests : GameTest
         Run("wait 1");
         Assert.Equal("PLAY", TextOf("PlayButtonLabel"));
         Assert.False(Shown("ProgressScreen"));
+    }
+
+    [Fact]
+    public void PlayerRunsTheFirstFramesBeforeTheFirstCommand()
+    {
+        Start(Scenes.Main);
+        Environment.SetEnvironmentVariable("RIDDLE_DATA", data);
+        TextReader input = Console.In;
+        Console.SetIn(new StringReader("click MainSettings"));
+        try { typeof(Host).Assembly.GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { Scenes.Main } }); }
+        finally { Console.SetIn(input); Environment.SetEnvironmentVariable("RIDDLE_DATA", null); }
+        Assert.Equal("MUSIC ON", TextOf("SettingsMusicLabel"));
     }
 
     [Fact]

@@ -25,10 +25,12 @@ public class WorldMenuTests : GameTest
         Assert.Contains("MoreGames()", AndroidJavaObject.Calls);
     }
 
-    [Fact]
-    public void MusicIsStoppedAtStartWhenOff()
+    [Theory]
+    [InlineData(Scenes.World)]
+    [InlineData(Scenes.Main)]
+    public void MusicIsStoppedAtStartWhenOff(string scene)
     {
-        Start(Scenes.World, () => PlayerPrefs.SetString("music", "false"));
+        Start(scene, () => PlayerPrefs.SetString("music", "false"));
         Assert.False(Get<AudioSource>("Music").isPlaying);
     }
 
@@ -41,6 +43,16 @@ public class WorldMenuTests : GameTest
         Start(Scenes.World, () => PlayerPrefs.SetInt("NOS", starts));
         Assert.Equal(shown, Shown("RateDialog"));
         Assert.Equal(after, PlayerPrefs.GetInt("NOS"));
+    }
+
+    [Fact]
+    public void BackClosesTheRateDialogBeforeAskingToExit()
+    {
+        Start(Scenes.World, () => PlayerPrefs.SetInt("NOS", 3));
+        Run("key Escape");
+        Assert.False(Shown("RateDialog") || Shown("ExitDialog"));
+        Run("key Escape");
+        Assert.True(Shown("ExitDialog"));
     }
 
     [Fact]
@@ -107,16 +119,13 @@ public class WorldMenuTests : GameTest
     [Fact]
     public void TextLayerSetsSortingLayerAndOrder()
     {
-        Start(Scenes.World);
-        GameObject text = new GameObject("LayeredText");
-        text.AddComponent<TextMesh>();
-        TextLayer1 layer = text.AddComponent<TextLayer1>();
-        layer.NazivLayera = "UI";
-        layer.sortingOrder = 4;
-        Run("wait 0.1");
-        Renderer renderer = text.GetComponent<Renderer>();
-        Assert.Equal(("UI", 5), (renderer.sortingLayerName, renderer.sortingOrder));
-        layer.RefreshText();
-        Assert.Equal(4, renderer.sortingOrder);
+        Start(Scenes.World, () => PlayerPrefs.SetInt("TUTA", 1));
+        Run("tap PlayButton", "tap 1(Clone)", "wait 0.1");
+        Renderer riddle = Get<Renderer>("RiddleText");
+        Assert.Equal(("Default", 1), (riddle.sortingLayerName, riddle.sortingOrder));
+        Assert.Equal(1, Find("Key0").transform.GetChild(4).GetComponent<Renderer>().sortingOrder);
+        Assert.Equal(1, Find("Letters").transform.GetChild(0).GetChild(2).GetComponent<Renderer>().sortingOrder);
+        Get<TextLayer1>("RiddleText").RefreshText();
+        Assert.Equal(0, riddle.sortingOrder);
     }
 }

@@ -130,6 +130,7 @@ public class WorldSettingsShopTests : GameTest
         Assert.False(Shown("FollowOnTwitter"));
         Run("tap MoreDiamondsOk");
         Assert.False(Shown("MoreDiamondsDialog"));
+        Assert.Equal("INVITE FRIENDS", TextOf("InviteFriendsLabel"));
         Run("tap InviteFriends", "wait 1");
         Assert.Contains("InviteFriends()", AndroidJavaObject.Calls);
         Assert.Equal(280, PlayerPrefs.GetInt("CG"));

@@ -657,17 +657,18 @@ public class GamePlayMainScript : MonoBehaviour
                                     Debug.Log(characterOrder);
 
                                     // characterOrder holds only filled letters while j counts
-                                    // every slot, including the fixed "-" and "'" slots. So j can
-                                    // run past the string's length, and inserting at j - 1 stops
-                                    // Insert from throwing an out-of-range error.
-                                    if (j <= characterOrder.Length)
+                                    // every slot, including the fixed "-" and "'" slots. So the
+                                    // letter goes in after the letters of the filled slots before
+                                    // j, the ones whose child 3 holds a key.
+                                    int letterIndex = 0;
+                                    for (int k = 0; k < j; k++)
                                     {
-                                        characterOrder = characterOrder.Insert(j, keyboardButtons[i].transform.GetChild(4).GetComponent<TextMesh>().text);
+                                        if (solution.GetChild(k).GetChild(3).GetComponent<TextMesh>().text != string.Empty)
+                                        {
+                                            letterIndex++;
+                                        }
                                     }
-                                    else
-                                    {
-                                        characterOrder = characterOrder.Insert(j - 1, keyboardButtons[i].transform.GetChild(4).GetComponent<TextMesh>().text);
-                                    }
+                                    characterOrder = characterOrder.Insert(letterIndex, keyboardButtons[i].transform.GetChild(4).GetComponent<TextMesh>().text);
 
                                     j = 0;
                                 }
@@ -1199,7 +1200,7 @@ public class GamePlayMainScript : MonoBehaviour
 
                                 while (!exit && pom < riddleToGuess.Length)
                                 {
-                                    bool temp12 = false;
+                                    int temp12 = 0;
 
                                     int pom1 = 0;
 
@@ -1208,24 +1209,21 @@ public class GamePlayMainScript : MonoBehaviour
                                     // every slot is filled, this loop reaches that case.
                                     while (solution.GetChild(pom1).GetChild(2).GetComponent<TextMesh>().text != string.Empty && pom1 < solution.childCount)
                                     {
-                                        if (solution.GetChild(pom1).GetChild(2).GetComponent<TextMesh>().text == "-")
+                                        if (solution.GetChild(pom1).GetChild(2).GetComponent<TextMesh>().text == "-" || solution.GetChild(pom1).GetChild(2).GetComponent<TextMesh>().text == "'")
                                         {
-                                            temp12 = true;
+                                            temp12++;
                                         }
                                         pom1++;
                                     }
 
-                                    // A "-" among the filled slots is not part of riddleToGuess,
-                                    // so the slot count is stepped back by one to turn it into an
-                                    // index in riddleToGuess. For example, with slots "A","B","-"
-                                    // filled and the next one empty, pom1 goes from 3 to 2, and
-                                    // riddleToGuess[2] is the next letter to reveal.
-                                    if (temp12)
-                                    {
-                                        pom1--;
-                                    }
+                                    // Each "-" or "'" among the filled slots is not part of
+                                    // riddleToGuess, so the slot count is stepped back by their
+                                    // number to turn it into an index in riddleToGuess. For example,
+                                    // with slots "A","B","-" filled and the next one empty, pom1 goes
+                                    // from 3 to 2, and riddleToGuess[2] is the next letter to reveal.
+                                    pom1 -= temp12;
 
-                                    temp12 = false;
+                                    temp12 = 0;
 
                                     if (pom1 == solution.childCount)
                                     {

@@ -60,7 +60,7 @@ public Transform loader;
 		if(PlayerPrefs.GetInt("FL",0)==0)
 		{
 			PlayerPrefs.SetInt("FLAG",int.Parse(arg));
-			string[] languages = new string[]{"Engleski","French","Spanish","Russian","Bulgarian","Croatian","Malay","Italian","Dutch", "Polish", "Portugese", "Serbian", "Turkish"};
+			string[] languages = new string[]{"Engleski","French","Spanish","Russian","Bulgarian","Croatian","Malay","Italian","Dutch", "Polish", "Portugese", "Serbian", "Turkish", "Romanian"};
 			Debug.Log("PRVI LOAD SETUJEM "+languages[int.Parse(arg)]);
 			PlayerPrefs.SetString("language",languages[int.Parse(arg)]);
 			PlayerPrefs.SetInt("FL",1);

@@ -106,6 +106,29 @@ public class GamePlayTests : GameTest
         Assert.True(Shown("GameFinished"));
     }
 
+    /// <summary>Gives riddle `level` this answer and opens it again.</summary>
+    static void Answer(int level, string answer)
+    {
+        AlwaysActiveScript.xmlHolder.ChildNodes[level - 1].ChildNodes[1].InnerText = answer;
+        Run("tap GameBack", "tap " + level + "(Clone)");
+    }
+
+    [Fact]
+    public void HyphenAndApostropheSlotsAreSkippedWhenLettersAreRetypedOrRevealed()
+    {
+        Play(1);
+        Answer(1, "AB-CDE");
+        Type("ABCD");
+        Run("tap row1 3(Clone)");
+        Type("CE");
+        Assert.Equal("AB-CDE", Slots());
+        Assert.Equal(1, PlayerPrefs.GetInt("CLEngleski"));
+        Answer(2, "O'K-A-Y");
+        Run("tap LetterButton", "tap LetterButton", "tap LetterButton", "tap LetterButton");
+        Assert.Equal("O'K-A-Y", Slots());
+        Assert.Equal(2, PlayerPrefs.GetInt("CLEngleski"));
+    }
+
     [Fact]
     public void SolveCosts250AndPaysBack10()
     {

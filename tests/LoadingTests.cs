@@ -69,11 +69,11 @@ public class LoadingTests : GameTest
     public void FirstLaunchLanguageFromTheAndroidSideIsStoredOnce()
     {
         Start(Scenes.Loading);
-        Run("send Loader SetLanguageLoader 1");
-        Assert.Equal(("French", 1), (PlayerPrefs.GetString("language"), PlayerPrefs.GetInt("FLAG")));
-        Assert.Contains("VratiJezikAndroidu(1)", AndroidJavaObject.Calls);
+        Run("send Loader SetLanguageLoader 13");
+        Assert.Equal(("Romanian", 13), (PlayerPrefs.GetString("language"), PlayerPrefs.GetInt("FLAG")));
+        Assert.Contains("VratiJezikAndroidu(13)", AndroidJavaObject.Calls);
         Run("send Loader SetLanguageLoader 2");
-        Assert.Equal("French", PlayerPrefs.GetString("language"));
+        Assert.Equal("Romanian", PlayerPrefs.GetString("language"));
     }
 
     [Fact]

@@ -23,15 +23,19 @@ public class NavigationAnimationController : UnityEngine.MonoBehaviour
 
     public void MoveLeft()
     {
-        // Dots snap back to their resting sprites and scales before each move, so a new tap
-        // restarts the slide from a known state.
+        // Dots snap back to their resting sprites and scales before each move, and a slide still
+        // running is dropped, so a new tap restarts the slide from a known state.
         ResetAllDots();
+        moveRight = false;
+        t = 0;
         moveLeft = true;
     }
 
     public void MoveRight()
     {
         ResetAllDots();
+        moveLeft = false;
+        t = 0;
         moveRight = true;
     }
 
@@ -41,17 +45,17 @@ public class NavigationAnimationController : UnityEngine.MonoBehaviour
         {
             hidenLeftObject.transform.localPosition = new Vector2(Mathf.Lerp(-200, -300, t), hidenLeftObject.transform.localPosition.y);
             firstLeftObject.transform.localPosition = new Vector2(Mathf.Lerp(-100, -200, t), firstLeftObject.transform.localPosition.y);
-            firstLeftObject.transform.localScale = new Vector3(Mathf.Lerp(2.5f, 2, t), 2, 2);
+            firstLeftObject.transform.localScale = Vector3.one * Mathf.Lerp(2.5f, 2, t);
             firstLeftObject.transform.GetComponent<Image>().sprite = hidenButtonImage;
             firstLeftObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
             middleObject.transform.localPosition = new Vector2(Mathf.Lerp(0, -100, t), middleObject.transform.localPosition.y);
-            middleObject.transform.localScale = new Vector3(Mathf.Lerp(3, 2.5f, t), 2.5f, 2.5f);
+            middleObject.transform.localScale = Vector3.one * Mathf.Lerp(3, 2.5f, t);
             middleObject.transform.GetChild(0).gameObject.SetActive(false);
             firstRightObject.transform.localPosition = new Vector2(Mathf.Lerp(100, 0, t), firstRightObject.transform.localPosition.y);
-            firstRightObject.transform.localScale = new Vector3(Mathf.Lerp(2.5f, 3, t), 3, 3);
+            firstRightObject.transform.localScale = Vector3.one * Mathf.Lerp(2.5f, 3, t);
             firstRightObject.transform.GetChild(0).gameObject.SetActive(true);
             hidenRightObject.transform.localPosition = new Vector2(Mathf.Lerp(200, 100, t), hidenRightObject.transform.localPosition.y);
-            hidenRightObject.transform.localScale = new Vector3(Mathf.Lerp(2, 2.5f, t), 2.5f, 2.5f);
+            hidenRightObject.transform.localScale = Vector3.one * Mathf.Lerp(2, 2.5f, t);
             hidenRightObject.transform.GetComponent<Image>().sprite = regularButtonImage;
             // This later write overrides the position set at the top of this block, so the hidden
             // left dot ends up moving from 300 to 200.
@@ -70,19 +74,19 @@ public class NavigationAnimationController : UnityEngine.MonoBehaviour
         {
             hidenRightObject.transform.localPosition = new Vector2(Mathf.Lerp(200, 300, t), hidenRightObject.transform.localPosition.y);
             firstRightObject.transform.localPosition = new Vector2(Mathf.Lerp(100, 200, t), firstRightObject.transform.localPosition.y);
-            firstRightObject.transform.localScale = new Vector3(Mathf.Lerp(2.5f, 2, t), 2, 2);
+            firstRightObject.transform.localScale = Vector3.one * Mathf.Lerp(2.5f, 2, t);
             firstRightObject.transform.GetComponent<Image>().sprite = hidenButtonImage;
             middleObject.transform.localPosition = new Vector2(Mathf.Lerp(0, 100, t), middleObject.transform.localPosition.y);
-            middleObject.transform.localScale = new Vector3(Mathf.Lerp(3, 2.5f, t), 2.5f, 2.5f);
+            middleObject.transform.localScale = Vector3.one * Mathf.Lerp(3, 2.5f, t);
             middleObject.transform.GetChild(0).gameObject.SetActive(false);
             firstLeftObject.transform.localPosition = new Vector2(Mathf.Lerp(-100, 0, t), firstLeftObject.transform.localPosition.y);
-            firstLeftObject.transform.localScale = new Vector3(Mathf.Lerp(2.5f, 3, t), 3, 3);
+            firstLeftObject.transform.localScale = Vector3.one * Mathf.Lerp(2.5f, 3, t);
             firstLeftObject.transform.GetChild(0).gameObject.SetActive(true);
             hidenLeftObject.transform.localPosition = new Vector2(Mathf.Lerp(-200, -100, t), hidenLeftObject.transform.localPosition.y);
-            hidenLeftObject.transform.localScale = new Vector3(Mathf.Lerp(2, 2.5f, t), 2.5f, 2.5f);
+            hidenLeftObject.transform.localScale = Vector3.one * Mathf.Lerp(2, 2.5f, t);
             hidenLeftObject.GetComponent<Image>().sprite = regularButtonImage;
             hidenRightObject.transform.localPosition = new Vector2(Mathf.Lerp(-300, -200, t), hidenRightObject.transform.localPosition.y);
-            hidenRightObject.transform.localScale = new Vector3(Mathf.Lerp(2.5f, 2, t), 2, 2);
+            hidenRightObject.transform.localScale = Vector3.one * Mathf.Lerp(2.5f, 2, t);
             hidenRightObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
             t += 7 * Time.deltaTime;
             if (t > 1.0f)

@@ -77,7 +77,10 @@ public class ProgressScreenController : MonoBehaviour
             BannerHolder.GetComponent<SetUpBoxField>().ActivateNativeBannerAd(BannerHolder.GetComponent<SetUpBoxField>().unifiedNativeAdFullyLoaded); // refreashes the Ad for the new screen
         }
 
+        // Removed first, so each enable leaves one listener, not one more.
+        BackButton.onClick.RemoveListener(Back);
         BackButton.onClick.AddListener(Back);
+        ShopButton.onClick.RemoveListener(OpenShop);
         ShopButton.onClick.AddListener(OpenShop);
 
         if (!levelsCreated)

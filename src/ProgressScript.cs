@@ -82,24 +82,26 @@ public class ProgressScript : MonoBehaviour
             MoveLeft();
         }
 
-        // Remembers what was under the press so a release counts as a tap only on the same object.
+        // Remembers what was under the press (nothing over empty space) so a release counts as a
+        // tap only on the same object, and where the press began.
         if (Input.GetMouseButtonDown(0))
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
+            tempTransform = null;
             if (Physics.Raycast(ray, out hit))
             {
                 if (hit.transform != null)
                 {
                     tempTransform = hit.transform;
                 }
-                clickStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
+            clickStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButton(0) && !moveLeft && !moveRight)
         {
             // A drag of more than 0.1 world units counts as a swipe; below that the release is
-            // handled as a tap.
+            // handled as a tap. While a page slide runs the holder is left to it.
             if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x > clickStart.x + 0.1f ||
                 Camera.main.ScreenToWorldPoint(Input.mousePosition).x < clickStart.x - 0.1f)
             {
@@ -338,8 +340,8 @@ public class ProgressScript : MonoBehaviour
         else
         {
             // Frame-based steps overshoot or undershoot slightly; rounding snaps the holder to a
-            // whole-unit page position.
-            levelHolder.localPosition = new Vector3(Mathf.Round(levelHolder.localPosition.x), levelHolder.localPosition.y, levelHolder.localPosition.z);
+            // page position, a multiple of 8.
+            levelHolder.localPosition = new Vector3(Mathf.Round(levelHolder.localPosition.x / 8) * 8, levelHolder.localPosition.y, levelHolder.localPosition.z);
             levelHolderX = levelHolder.localPosition.x;
             // A return slide keeps the current page; only a committed slide moves the dot
             // highlight and page index.
@@ -365,7 +367,7 @@ public class ProgressScript : MonoBehaviour
         }
         else
         {
-            levelHolder.localPosition = new Vector3(Mathf.Round(levelHolder.localPosition.x), levelHolder.localPosition.y, levelHolder.localPosition.z);
+            levelHolder.localPosition = new Vector3(Mathf.Round(levelHolder.localPosition.x / 8) * 8, levelHolder.localPosition.y, levelHolder.localPosition.z);
             levelHolderX = levelHolder.localPosition.x;
             if (!returning)
             {

@@ -58,6 +58,9 @@ public class CanvasTests : GameTest
         Assert.Equal(("FinishedLevel", "CurrentLevel"), (SpriteOf("level2"), SpriteOf("level3")));
         Run("click ProgressShop", "click ShopBack");
         Assert.True(Shown("ProgressScreen"));
+        int backs = Count("Sound: Back play");
+        Run("click ProgressBack");
+        Assert.Equal(backs + 1, Count("Sound: Back play"));
     }
 
     [Fact]
@@ -72,6 +75,9 @@ public class CanvasTests : GameTest
         Run("click LeftArrow", "wait 3");
         Assert.Equal(0, holder.anchoredPosition.x, 1);
         Assert.InRange(Find("AnimatedDot3").transform.localScale.x, 2.9f, 3);
+        Run("click LeftArrow", "click RightArrow", "wait 0.5");
+        Assert.InRange(Find("AnimatedDot2").transform.localPosition.x, 90, 100);
+        Assert.False(Shown("AnimatedDot3Selected"));
         Run("drag LevelsScrollView -800 0", "wait 3");
         Assert.Equal(-1270, holder.anchoredPosition.x, 1);
         Run("drag LevelsScrollView 500 0", "wait 3");

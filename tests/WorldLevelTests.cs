@@ -58,6 +58,12 @@ public class WorldLevelTests : GameTest
         Run("drag ProgressBackground -700 0", "wait 1.2", "tap GoLeft", "wait 1.2");
         Assert.Equal(0, Find("LevelParentHolder").transform.localPosition.x);
         Assert.Equal("NotCurrentPage", DotSprite(1));
+        Run("tap GoLeft");
+        TapAt(0.5f, -4.4f);
+        Assert.Equal(0, Find("LevelParentHolder").transform.localPosition.x);
+        Run("tap GoRight", "drag ProgressBackground 700 0", "wait 1.2");
+        Assert.Equal(-8, Find("LevelParentHolder").transform.localPosition.x);
+        Assert.Equal("CurrentPage", DotSprite(1));
     }
 
     [Fact]

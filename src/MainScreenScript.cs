@@ -106,6 +106,8 @@ public class MainScreenScript : MonoBehaviour {
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
+			// A press over nothing forgets the earlier press target.
+			tempTransform = null;
 			if(Physics.Raycast(ray, out hit) && hit.transform != null)
 			{
 				

@@ -39,9 +39,10 @@ public class ScreenShot : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.S))
         {
             // Supersize 3 saves at three times screen resolution. Names go by the second, so two
-            // captures within one second share a name.
-            ScreenCapture.CaptureScreenshot(Application.dataPath + "/../Screen" + "/Screen" + System.DateTime.Now.ToLongTimeString() + ".png", 3);
-            Debug.Log(Application.dataPath + "/../Screen" + "/Screen" + System.DateTime.Now.ToLongTimeString() + ".png");
+            // captures within one second share a name; the time's colons, which Windows refuses in
+            // file names, become dashes.
+            ScreenCapture.CaptureScreenshot(Application.dataPath + "/../Screen" + "/Screen" + System.DateTime.Now.ToLongTimeString().Replace(":", "-") + ".png", 3);
+            Debug.Log(Application.dataPath + "/../Screen" + "/Screen" + System.DateTime.Now.ToLongTimeString().Replace(":", "-") + ".png");
 		}
     }
 }

@@ -153,6 +153,8 @@ public class SettingsScript : MonoBehaviour
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
+            // A press over nothing forgets the earlier press target.
+            tempTransform = null;
             if (Physics.Raycast(ray, out hit))
             {
                 if (hit.transform != null)
@@ -407,8 +409,10 @@ public class SettingsScript : MonoBehaviour
                         PlayerPrefs.SetInt("CP"+ PlayerPrefs.GetString("language", "Engleski"), 0);
 
                         PlayerPrefs.SetInt("CL" + PlayerPrefs.GetString("language", "Engleski"), 0);
-                        // The dialog closes after the reset, with no change to
-                        // showedScreenOrDialog here.
+                        // The dialog closes after the reset and settings is shown again, as with
+                        // the no button.
+                        AlwaysActiveScript.showedScreenOrDialog[3] = true;
+                        AlwaysActiveScript.showedScreenOrDialog[8] = false;
                         areYouSureDialog.gameObject.SetActive(false);
                     }
                     // This closes the dialog and gives focus back to settings. Unlike the other

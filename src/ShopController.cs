@@ -322,6 +322,12 @@ public class ShopController : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
 
+        // A second tap within that second finds the offer's row hidden by the first and pays nothing.
+        if (!buttonToHide.transform.parent.gameObject.activeSelf)
+        {
+            yield break;
+        }
+
         // The Facebook offers only hide their row here; they grant no diamonds and show no dialog.
         if (buttonToHide != LikeOnFacebookButton && buttonToHide != ShareOnFacebookButton)
         {

@@ -33,9 +33,9 @@ public class SliderClicker1 : MonoBehaviour
 
 
     /// <summary>
-    /// Static, so every SliderClicker1 instance reads and writes this one flag.
+    /// Each list keeps its own pressed state, so a press on one list does not drag another.
     /// </summary>
-    public static bool bool_prst_dole = false;
+    public bool bool_prst_dole = false;
 
 
     bool potencijalni_klik;
@@ -453,9 +453,10 @@ public class SliderClicker1 : MonoBehaviour
                 }
                 else
                 {
-                    // Settled: the position is set exactly, and Update stays idle until the next
-                    // press.
+                    // Settled: the position is set exactly, within the ends, and Update stays
+                    // idle until the next press.
                     brzina_kretanja = 0;
+                    krajnja_pozicija_objekta_koji_se_pomera.y = Mathf.Clamp(krajnja_pozicija_objekta_koji_se_pomera.y, levo_kraj, desno_kraj);
 
                     bool_prst_gore = false;//DA BI SE SMANJILA UPOTREBA UPDATE FUNKCIJE
 

@@ -25,9 +25,9 @@ public class SliderClicker2 : MonoBehaviour
     private float razlika_po_y;
     private float brzina_kretanja;
     /// <summary>
-    /// Static, so every instance and any other script reads the same pressed state.
+    /// Each list keeps its own pressed state, so a press on one list does not drag another.
     /// </summary>
-    public static bool bool_prst_dole = false;
+    public bool bool_prst_dole = false;
     private bool bool_prst_gore = false;
     private bool potencijalni_klik = false;
     private Vector3 pocetna_pozicija_misa;
@@ -424,6 +424,7 @@ public class SliderClicker2 : MonoBehaviour
                 {
                     brzina_kretanja = 0;
                     bool_prst_gore = false;
+                    krajnja_pozicija_objekta_koji_se_pomera.y = Mathf.Clamp(krajnja_pozicija_objekta_koji_se_pomera.y, levo_kraj, desno_kraj);
 
                     if (objekat_koji_se_pomera.localPosition != krajnja_pozicija_objekta_koji_se_pomera)
                     {

@@ -5,8 +5,7 @@ public class TextLayer1 : MonoBehaviour {
 	public string NazivLayera = "Default";
 	
 	/// <summary>
-	/// Start puts the renderer one order above sortingOrder, while RefreshText uses sortingOrder
-	/// itself.
+	/// Start and RefreshText put the renderer one order above sortingOrder.
 	/// </summary>
 	void Start () {
 		GetComponent<Renderer>().sortingLayerName = NazivLayera;
@@ -16,7 +15,7 @@ public class TextLayer1 : MonoBehaviour {
 	public void RefreshText()
 	{
 		GetComponent<Renderer>().sortingLayerName = NazivLayera;
-		GetComponent<Renderer>().sortingOrder = sortingOrder;
+		GetComponent<Renderer>().sortingOrder = sortingOrder + 1;
 		
 	}
 	

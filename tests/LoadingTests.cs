@@ -164,6 +164,7 @@ public class LoadingTests : GameTest
         Run("key S");
         string png = Directory.GetFiles(Path.Combine(data, "Screen")).Single();
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(png).Take(4));
+        Assert.DoesNotContain(":", Path.GetFileName(png));
         Run("wait 3.5", "click ContinueButton", "wait 0.1");
         Engine.LoadSceneNow(Scenes.Loading);
         Run("wait 0.1");

@@ -125,7 +125,8 @@ public class WorldMenuTests : GameTest
         Assert.Equal(("Default", 1), (riddle.sortingLayerName, riddle.sortingOrder));
         Assert.Equal(1, Find("Key0").transform.GetChild(4).GetComponent<Renderer>().sortingOrder);
         Assert.Equal(1, Find("Letters").transform.GetChild(0).GetChild(2).GetComponent<Renderer>().sortingOrder);
+        riddle.sortingOrder = 0;
         Get<TextLayer1>("RiddleText").RefreshText();
-        Assert.Equal(0, riddle.sortingOrder);
+        Assert.Equal(1, riddle.sortingOrder);
     }
 }

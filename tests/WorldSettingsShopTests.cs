@@ -73,6 +73,8 @@ public class WorldSettingsShopTests : GameTest
         Run("tap ResetButton", "tap YesButton");
         Assert.False(Shown("AreYouSureDialog"));
         Assert.Equal((0, 0), (PlayerPrefs.GetInt("CLEngleski"), PlayerPrefs.GetInt("CPEngleski")));
+        Run("key Escape");
+        Assert.True(Shown("MainScreen"));
     }
 
     [Fact]
@@ -170,9 +172,12 @@ public class WorldSettingsShopTests : GameTest
     public void DragListsMoveWithinTheirLimitsAndTapsStillReachTheirButtons()
     {
         OpenShop();
+        GameObject otherList = Object.Instantiate(Find("ShopButtons"));
+        otherList.transform.localPosition = new Vector3(20, 0, 0);
         Run("drag WatchVideo 0 600", "wait 3");
         float y = Find("ShopButtons").transform.localPosition.y;
         Assert.InRange(y, 0.5f, 2.5f);
+        Assert.Equal(new Vector3(20, 0, 0), otherList.transform.localPosition);
         Run("drag FollowViber 0 1500", "wait 3");
         Assert.Equal(2.5f, Find("ShopButtons").transform.localPosition.y, 2);
         Run("drag FollowViber 0 -3000", "wait 3");

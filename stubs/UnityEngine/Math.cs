@@ -84,6 +84,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
+        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Abs(float v) => Math.Abs(v);
         public static float Round(float v) => (float)Math.Round(v, MidpointRounding.ToEven);

@@ -30,6 +30,7 @@ public class NativeAdFullScreenController : MonoBehaviour {
     private UnifiedNativeAd nativeAdFullScreen;
     private Boolean unifiedNativeAdLoaded = false;
     private Boolean unifiedNativeAdFullyLoaded = false;
+    private Boolean unifiedNativeAdFailedToLoad = false;
 
     List<Texture2D> textures;
     Texture2D icon;
@@ -89,18 +90,16 @@ public class NativeAdFullScreenController : MonoBehaviour {
                                         Build());
     }
 
+    /// <summary>
+    /// The SDK may raise this off the main thread, so only flags are set here and the retry is
+    /// scheduled later in Update.
+    /// </summary>
     private void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         Debug.Log("NATIVE AD ---> HandleOnAdFailedToLoad: " + args.Message);
         unifiedNativeAdLoaded = false;
         unifiedNativeAdFullyLoaded = false;
-
-        CommunicationController.instance.SetNativeAdLoaded(unifiedNativeAdFullyLoaded);
-
-        // Cancelling first keeps at most one pending retry, so repeated failures retry every 3
-        // seconds instead of piling up.
-        CancelInvoke("RequestNativeAd");
-        Invoke("RequestNativeAd", 3.0f);
+        unifiedNativeAdFailedToLoad = true;
     }
 
     /// <summary>
@@ -111,16 +110,29 @@ public class NativeAdFullScreenController : MonoBehaviour {
     {
         nativeAdFullScreen = e.nativeAd;
         unifiedNativeAdLoaded = true;
-        CancelInvoke("RequestNativeAd");
     }
 
     void Update()
     {
+        if (unifiedNativeAdFailedToLoad)
+        {
+            unifiedNativeAdFailedToLoad = false;
+            CommunicationController.instance.SetNativeAdLoaded(unifiedNativeAdFullyLoaded);
+
+            // Cancelling first keeps at most one pending retry, so repeated failures retry every 3
+            // seconds instead of piling up.
+            CancelInvoke("RequestNativeAd");
+            Invoke("RequestNativeAd", 3.0f);
+        }
+
         if (unifiedNativeAdLoaded)
         {
             // Cleared first so the ad is applied once, even when a registration below fails and
-            // returns early.
+            // returns early; until every registration of this ad succeeds, none is shown.
             unifiedNativeAdLoaded = false;
+            unifiedNativeAdFullyLoaded = false;
+            CommunicationController.instance.SetNativeAdLoaded(unifiedNativeAdFullyLoaded);
+            CancelInvoke("RequestNativeAd");
             adFullScreenTitle = nativeAdFullScreen.GetHeadlineText();
             adFullScreenTCalltoAction = nativeAdFullScreen.GetCallToActionText();
             adFullScreenTDescription = nativeAdFullScreen.GetBodyText();

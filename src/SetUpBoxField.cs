@@ -28,6 +28,7 @@ public class SetUpBoxField : MonoBehaviour {
     private bool unifiedNativeAdLoaded;
     public bool unifiedNativeAdFullyLoaded;
     private bool noFill;
+    private bool failedToLoad;
 
    
     public static string adBannerTitle = string.Empty, adBannerCalltoAction = string.Empty, adBannerDescription = string.Empty, adBannerAdChoiceUrl = string.Empty;
@@ -102,10 +103,8 @@ public class SetUpBoxField : MonoBehaviour {
         CommunicationController.instance.blockRequestBannerNativeAd = false;
         unifiedNativeAdLoaded = false;
         unifiedNativeAdFullyLoaded = false;
-        // Failures retry every 3 seconds with no cap. CancelInvoke keeps the retries from
-        // stacking.
-        CancelInvoke("RequestNativeBannerStartScreenAd");
-        Invoke("RequestNativeBannerStartScreenAd", 3f);
+        // Can run off the main thread, so the retry is scheduled in Update.
+        failedToLoad = true;
     }
 
     /// <summary>
@@ -119,7 +118,6 @@ public class SetUpBoxField : MonoBehaviour {
         unifiedNativeAdLoaded = true;
         hasNativeAd = true;
         CommunicationController.instance.blockRequestBannerNativeAd = false;
-        CancelInvoke("RequestNativeBannerStartScreenAd");
     }
 
     void Update()
@@ -127,10 +125,20 @@ public class SetUpBoxField : MonoBehaviour {
         if (!ProgressScreen.activeSelf && !GamePlayScreen.activeSelf)
             FixNativeAdWhenLoaderOrNativeFullscreenIshown(false);
 
+        if (failedToLoad)
+        {
+            failedToLoad = false;
+            // Failures retry every 3 seconds with no cap. CancelInvoke keeps the retries from
+            // stacking.
+            CancelInvoke("RequestNativeBannerStartScreenAd");
+            Invoke("RequestNativeBannerStartScreenAd", 3f);
+        }
+
         if (unifiedNativeAdLoaded)
         {
             // Cleared first, so one loaded ad fills the UI only once.
             unifiedNativeAdLoaded = false;
+            CancelInvoke("RequestNativeBannerStartScreenAd");
             headline.text = CommunicationController.instance.SetAdTitle(nativeBannerAd.GetHeadlineText(), nativeBannerAd.GetCallToActionText());
             descriptionLine.text = CommunicationController.instance.SetAdDecription(nativeBannerAd.GetBodyText());
             calltoActionLine.text = CommunicationController.instance.SetCallToAction(nativeBannerAd.GetCallToActionText());

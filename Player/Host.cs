@@ -68,9 +68,12 @@ public static class Host
     }
 
     /// <summary>A mouse press and release over the object's collider, one frame each.</summary>
-    public static void Tap(string name)
+    public static void Tap(string name) =>
+        TapAt(ScreenPoint(FindCollider(name) ?? throw new ArgumentException("No active object named " + name)));
+
+    /// <summary>A mouse press and release at a screen point, one frame each.</summary>
+    public static void TapAt(Vector3 point)
     {
-        Vector3 point = ScreenPoint(FindCollider(name) ?? throw new ArgumentException("No active object named " + name));
         Input.SetMouse(point, true);
         Engine.Frame(FrameTime);
         Input.SetMouse(point, false);

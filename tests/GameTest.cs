@@ -57,15 +57,5 @@ public abstract class GameTest : IDisposable
     protected static string Slots() => string.Concat(Find("Letters").transform.Cast<Transform>()
         .Select(t => t.GetChild(2).GetComponent<TextMesh>().text is string l && l != "" ? l : "_"));
 
-    /// <summary>A mouse press and release at a world point, over a collider or not.</summary>
-    protected static void TapAt(float x, float y)
-    {
-        Vector3 point = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
-        Input.SetMouse(point, true);
-        Engine.Frame(Host.FrameTime);
-        Input.SetMouse(point, false);
-        Engine.Frame(Host.FrameTime);
-    }
-
     protected static void Run(params string[] commands) { foreach (string c in commands) Host.Execute(c); }
 }

@@ -59,7 +59,7 @@ public class WorldLevelTests : GameTest
         Assert.Equal(0, Find("LevelParentHolder").transform.localPosition.x);
         Assert.Equal("NotCurrentPage", DotSprite(1));
         Run("tap GoLeft");
-        TapAt(0.5f, -4.4f);
+        Host.TapAt(Camera.main.WorldToScreenPoint(new Vector3(0.5f, -4.4f, 0)));
         Assert.Equal(0, Find("LevelParentHolder").transform.localPosition.x);
         Run("tap GoRight", "drag ProgressBackground 700 0", "wait 1.2");
         Assert.Equal(-8, Find("LevelParentHolder").transform.localPosition.x);
